@@ -66,6 +66,7 @@ namespace AIBoxStandIn
         string Run(string command, JsonElement json, ref bool dropLink)
         {
             Settings s = settings;
+            Microphone TabMicrophone() => s.Microphones[json.GetProperty("SoundTabIndex").GetInt32()];
             switch (command)
             {
                 case "GetCurrentVersion":
@@ -120,7 +121,7 @@ namespace AIBoxStandIn
                     return null;
                 case "SetSoundSetting":
                     {
-                        Microphone mic = s.Microphones[json.GetProperty("SoundTabIndex").GetInt32()];
+                        Microphone mic = TabMicrophone();
                         JsonElement setting = json.GetProperty("SoundSetting");
                         mic.IPAddress = setting.GetProperty("IPAddress").GetString();
                         mic.Port = setting.GetProperty("Port").GetInt32();
@@ -129,14 +130,14 @@ namespace AIBoxStandIn
                 case "SoundConnect":
                     {
                         // A microphone is found only where the tab has an address.
-                        Microphone mic = s.Microphones[json.GetProperty("SoundTabIndex").GetInt32()];
+                        Microphone mic = TabMicrophone();
                         mic.IsConnect = mic.IPAddress != "";
                         mic.ConnectActionStatus = mic.IsConnect ? "Connected" : "Failed";
                         return null;
                     }
                 case "SoundDisconnect":
                     {
-                        Microphone mic = s.Microphones[json.GetProperty("SoundTabIndex").GetInt32()];
+                        Microphone mic = TabMicrophone();
                         mic.IsConnect = false;
                         mic.ConnectActionStatus = "None";
                         return null;
