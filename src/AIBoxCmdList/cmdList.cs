@@ -21,9 +21,9 @@ namespace AIBoxCmdList
         /// </summary>
         public string SetUpdateSWNow                                = "{\"Command\":\"UpdateSWNow\"}";   //No Reply
         public string SetUpdateSWLater_NOreply                      = "{\"Command\":\"UpdateSWLater\"}";
-        public string SetAddCamera                                  = "{\"Command\":\"AddCamera\""+"\"IPAddress\":\"192.168.4.78\""+"}";
-        public string SetCameraConnect                              = "{\"Command\":\"CameraConnect\""+"\"IPAddress\":\"192.168.3.22\""+"}";
-        public string SetCameraDisconnect                           = "{\"Command\":\"CameraDisconnect\""+"\"IPAddress\":\"192.168.3.22\""+"}";
+        public string SetAddCamera                                  = "{\"Command\":\"AddCamera\","+"\"IPAddress\":\"192.168.4.78\""+"}";
+        public string SetCameraConnect                              = "{\"Command\":\"CameraConnect\","+"\"IPAddress\":\"192.168.3.22\""+"}";
+        public string SetCameraDisconnect                           = "{\"Command\":\"CameraDisconnect\","+"\"IPAddress\":\"192.168.3.22\""+"}";
         /// <summary>
         /// "true/false" and "0/1" list the allowed choices. Exactly one of each must be left in
         /// place, because the text as written is not valid JSON.
@@ -59,7 +59,7 @@ namespace AIBoxCmdList
         /// Replacing XX also hits the three-letter tokens: Replace("XX","5") turns
         /// AudioTriggerLevel XXX into 5X. Fill every XXX before any XX.
         /// </summary>
-        public string SetSoundAdvanceSetting_NOreply                = "{\"Command\":\"SetSoundAdvanceSetting\",\"SoundTabIndex\":XX"+"\"SoundAdvanceSetting\":{\"TimeToTriggerPreset\":XX,\"AudioTriggerLevel\":XXX,\"BackToHomeTime\":XX,\"BackToHomeSwitchCamera\":\"All\",\"BackToHomePos\":XX,\"BackToHomePreset\":XXX}}";
+        public string SetSoundAdvanceSetting_NOreply                = "{\"Command\":\"SetSoundAdvanceSetting\",\"SoundTabIndex\":XX,"+"\"SoundAdvanceSetting\":{\"TimeToTriggerPreset\":XX,\"AudioTriggerLevel\":XXX,\"BackToHomeTime\":XX,\"BackToHomeSwitchCamera\":\"All\",\"BackToHomePos\":XX,\"BackToHomePreset\":XXX}}";
         /// <summary>
         /// Both arrays hold eight entries indexed 0 to 7. Every azimuth range is -70 to -50 here,
         /// so each entry has to be set before the map reflects a room.
@@ -100,8 +100,8 @@ namespace AIBoxCmdList
         /// XXXXX is the profile name. Replacing XX on it first gives, for example, aaX from
         /// Replace("XX","a").
         /// </summary>
-        public string SetSaveAsProfile_NOreply                      = "{\"Command\":\"SaveAsProfile\",\u3000\"Name\":\"XXXXX\"}";   //N-Y-Z
-        public string SetLoadProfile                                = "{\"Command\":\"LoadProfile\",\u3000\"Name\":\"XXXXX\"}";
+        public string SetSaveAsProfile_NOreply                      = "{\"Command\":\"SaveAsProfile\",\"Name\":\"XXXXX\"}";   //N-Y-Z
+        public string SetLoadProfile                                = "{\"Command\":\"LoadProfile\",\"Name\":\"XXXXX\"}";
         /*command_GET statement  : Command what will return JSON after executed*/
         public string GetKeepAlive                                  = "{\"Command\":\"KeepAlive\"}";
         public string GetCurrentVersion                             = "{\"Command\":\"GetCurrentVersion\"}";

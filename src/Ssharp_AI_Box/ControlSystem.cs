@@ -59,8 +59,8 @@ namespace Ssharp_AI_Box
             // initial interface press button event
             userInterface = new XpanelForSmartGraphics(Xpanel_IPID, this);
             userInterface.SigChange += new SigEventHandler(userInterface_SigChange);
-            userInterface.Register();
-            if (userInterface.Register() != eDeviceRegistrationUnRegistrationResponse.Success)   //check Xpanel is registed or not
+            eDeviceRegistrationUnRegistrationResponse registration = userInterface.Register();
+            if (registration != eDeviceRegistrationUnRegistrationResponse.Success)   //check Xpanel is registed or not
             {
                 debugPrint(string.Format("userInterface failed registration. Cause: {0}", userInterface.RegistrationFailureReason));
             }
@@ -245,7 +245,13 @@ namespace Ssharp_AI_Box
             userInterface.StringInput[2].StringValue = str_url.Replace("ws://", "");  //display pure URL
 
             if (userInterface.StringOutput[3].StringValue == "") { str_port = default_port; } //use default port
-            else str_port = Convert.ToUInt16(ReplaceAllWhitespace(userInterface.StringOutput[3].StringValue));  // use user input port number ,remove all whitespace.
+            else if (UInt16.TryParse(ReplaceAllWhitespace(userInterface.StringOutput[3].StringValue), out ushort port)) str_port = port;  // use user input port number ,remove all whitespace.
+            else
+            {
+                //************ Not a port number: no connection is tried *****
+                userInterface.StringInput[10].StringValue = formatIndirectText("center", 20, "Connection Failed", "red");
+                return;
+            }
 
             debugPrint("Try to connect " + str_url + " : " + str_port + " ... please wait (max 2 min) ... \r\n");
 
@@ -975,7 +981,8 @@ namespace Ssharp_AI_Box
 
                                     // Polls the sound setting every 2 s, up to 10 times, so the
                                     // handler can block for about 20 s. It stops at the first
-                                    // reply that contains "connected" or "failed". If neither ever
+                                    // reply that contains "connected" (not as part of
+                                    // "disconnected") or "failed". If neither ever
                                     // appears, the label and microphoneConStatus are left
                                     // unchanged.
                                     for (int i = 0; i < 10; i++)    // 20 sec delayer to wait Aibox's Connecting Action done
@@ -990,7 +997,7 @@ namespace Ssharp_AI_Box
                                         if (res != "AI-Box is Disconnected")
                                         {
                                             res = res.ToLower();
-                                            bool rep_connect = res.Contains("Connected".ToLower());  // lower case for safety
+                                            bool rep_connect = res.Replace("Disconnected".ToLower(), "").Contains("Connected".ToLower());  // lower case for safety
                                             bool rep_fail = res.Contains("Failed".ToLower());   // lower case for safety
 
                                             if (rep_connect || rep_fail)  // finish wait when a result is reported

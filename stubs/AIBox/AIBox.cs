@@ -12,13 +12,16 @@ namespace AIBoxStandIn
     {
         public const string Version = "3.0.0";
         public const int MicrophoneCount = 16;
+        // A microphone takes this long to connect; until then it is reported disconnected.
+        public static readonly TimeSpan ConnectTime = TimeSpan.FromSeconds(3);
 
         class Microphone
         {
             public string IPAddress = "";
             public int Port;
             public bool IsConnect;
-            public string ConnectActionStatus = "None";   // None, Connected or Failed
+            public string ConnectActionStatus = "Disconnected";   // Disconnected, Connected or Failed
+            public DateTime ConnectDoneAt;   // when the last SoundConnect's outcome shows
         }
 
         // Everything SystemReset puts back, with its defaults.
@@ -92,12 +95,13 @@ namespace AIBoxStandIn
                     {
                         int tab = json.GetProperty("SoundTabIndex").GetInt32();
                         Microphone mic = s.Microphones[tab];
+                        bool connecting = DateTime.UtcNow < mic.ConnectDoneAt;
                         return Reply(command, new JsonObject
                         {
                             ["SoundTabIndex"] = tab,
                             ["SoundSetting"] = new JsonObject { ["SoundDeviceIndex"] = tab, ["IPAddress"] = mic.IPAddress, ["Port"] = mic.Port },
-                            ["IsConnect"] = mic.IsConnect,
-                            ["ConnectActionStatus"] = mic.ConnectActionStatus
+                            ["IsConnect"] = mic.IsConnect && !connecting,
+                            ["ConnectActionStatus"] = connecting ? "Disconnected" : mic.ConnectActionStatus
                         });
                     }
                 case "StartVideoStreaming":
@@ -133,13 +137,14 @@ namespace AIBoxStandIn
                         Microphone mic = TabMicrophone();
                         mic.IsConnect = mic.IPAddress != "";
                         mic.ConnectActionStatus = mic.IsConnect ? "Connected" : "Failed";
+                        mic.ConnectDoneAt = DateTime.UtcNow + ConnectTime;
                         return null;
                     }
                 case "SoundDisconnect":
                     {
                         Microphone mic = TabMicrophone();
                         mic.IsConnect = false;
-                        mic.ConnectActionStatus = "None";
+                        mic.ConnectActionStatus = "Disconnected";
                         return null;
                     }
                 case "StandBy":

@@ -29,6 +29,10 @@ namespace Ssharp_AI_Box.Tests
 
             Assert.Contains("Connection Failed", S(10));
             Assert.DoesNotContain(CommandButtons, B);
+
+            panel.Type(3, "port");
+            panel.Press(1);
+            Assert.Contains("Connection Failed", S(10));
         }
 
         [Fact]

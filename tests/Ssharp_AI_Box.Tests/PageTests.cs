@@ -83,7 +83,7 @@ namespace Ssharp_AI_Box.Tests
         {
             panel.Press(10226);
             Assert.Equal("", S(10202));
-            panel.Press(10211);
+            panel.Press(10211);   // the box reports it Disconnected until the attempt fails
             Assert.Contains("Microphone cannot be found", S(10201));
             Assert.True(B(10267) && B(10268));
         }
